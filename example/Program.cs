@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class Program {
-	public const float frameLength = 0.02f;
+	const float frameLength = 0.02f;
 	const string storePage = "https://store.example/apps/horse";
 
 	public static void Main () {
@@ -83,7 +83,7 @@ public static class Program {
 		return new GameObject(name).AddComponent<Text>();
 	}
 
-	public static void frames (int count) {
+	static void frames (int count) {
 		for (int i = 0; i < count; i++) {
 			Engine.frame(frameLength);
 		}
