@@ -58,10 +58,9 @@ public class MainGameScript : MonoBehaviour {
 			healthBar.value = (horseHealth/100);
 			healthText.text = string.Empty + Mathf.RoundToInt(horseHealth) + "%";	
 		}
-        else
+        else if (GameObject.Find("CNControlCamera") != null)
         {            
-			// Runs again on every call while health stays at or below 2, so each extra call starts
-			// another coroutine.
+			// Runs once: later calls no longer find the camera hidden here.
 			mainAnimal.GetComponent<Animator>().CrossFade("dead_state", 0);
             GameObject.Find("CNControlCamera").SetActive(false);
             StartCoroutine(showGameover());

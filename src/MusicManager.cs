@@ -9,7 +9,7 @@ public class MusicManager : MonoBehaviour {
 	
 	void Awake () {
 		if(instance != null) {
-			Destroy(this);
+			Destroy(this.gameObject);
 		} else {
 			instance = this;
 		}

@@ -8,7 +8,7 @@ public class SoundManager : MonoBehaviour {
 	
 	void Awake () {
 		if(instance != null) {
-			Destroy(this);
+			Destroy(this.gameObject);
 		} else {
 			instance = this;
 		}

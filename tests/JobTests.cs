@@ -103,7 +103,8 @@ public class JobTests {
 		send("send MainCamera decreaseHorseHealth");
 		Assert.Equal("dead_state", find<Animator>("Horse").state);
 		Assert.Null(GameObject.Find("CNControlCamera"));
-		printed();
+		send("send MainCamera decreaseHorseHealth");
+		Assert.DoesNotContain("Exception", printed());
 		send("wait 1");
 		Assert.Equal("YOUR SCORE: 5", find<Text>("GameOverScore").text);
 		Assert.Null(GameObject.Find("Horse"));
@@ -233,5 +234,9 @@ public class JobTests {
 		Assert.DoesNotContain("MusicManager plays", printed());
 		send("send UIManager rateUsClicked");
 		Assert.Contains("SoundManager plays click", printed());
+		sound.SetActive(false);
+		music.SetActive(false);
+		Assert.Null(GameObject.Find("SoundManager"));
+		Assert.Null(GameObject.Find("MusicManager"));
 	}
 }
