@@ -26,7 +26,7 @@ public class MainGameScript : MonoBehaviour {
 		score = 0;		
 		horseHealth = 100;
 		healthBar.value=1;
-		healthText.text = string.Empty + Mathf.RoundToInt(horseHealth) + "%";	
+		healthText.text = Mathf.RoundToInt(horseHealth) + "%";	
 		scoreText.text = "Score: " + score;
 	}
 
@@ -56,7 +56,7 @@ public class MainGameScript : MonoBehaviour {
             // Each call drains 0.02 points; 50 calls drain one percent, for example 100 to 99.
             horseHealth -= 0.02f;
 			healthBar.value = (horseHealth/100);
-			healthText.text = string.Empty + Mathf.RoundToInt(horseHealth) + "%";	
+			healthText.text = Mathf.RoundToInt(horseHealth) + "%";	
 		}
         else if (GameObject.Find("CNControlCamera") != null)
         {            
@@ -89,7 +89,7 @@ public class MainGameScript : MonoBehaviour {
 			// rounds to 100%.
 			horseHealth += 0.0125f;
 			healthBar.value = (horseHealth/100);
-			healthText.text = string.Empty + Mathf.RoundToInt(horseHealth) + "%";	
+			healthText.text = Mathf.RoundToInt(horseHealth) + "%";	
 		}
 	}
 
